@@ -227,7 +227,7 @@ public class GameController : MonoBehaviour {
 		GameObject g = (GameObject)GameObject.Instantiate(circleArr[randomIndex], Vector3.zero, Quaternion.identity);
 
 		//Spawn new color
-		int randomColorIndex = Random.Range (0, circleArr.Length);
+		int randomColorIndex = Random.Range (0, colorArr.Length);
 		g.GetComponent<SpriteRenderer>().color = colorArr[randomColorIndex];
 		scoreText.color = colorArr [randomColorIndex];
 
