@@ -82,14 +82,15 @@ public static class Program {
 			string line = g.name;
 			Text text = g.GetComponent<Text>();
 			Image image = g.GetComponent<Image>();
+			SpriteRenderer sprite = g.GetComponent<SpriteRenderer>();
 			if (text != null)
 				line += " \"" + text.text + "\" " + text.color;
 			if (image != null && image.enabled)
 				line += " " + image.sprite.name;
 			if (g.GetComponent<Collider2D>() != null)
 				line += " size " + g.transform.localScale.x.ToString("0.00");
-			if (g.GetComponent<SpriteRenderer>() != null)
-				line += " " + g.GetComponent<SpriteRenderer>().color;
+			if (sprite != null)
+				line += " " + sprite.color;
 			if (line != g.name || g.GetComponent<IPointerDownHandler>() != null)
 				Console.WriteLine("  " + line);
 		}
