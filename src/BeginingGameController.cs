@@ -30,6 +30,13 @@ public class BeginingGameController : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// OnDestroy is called when the scene is left: its banner goes with it.
+	/// </summary>
+	void OnDestroy () {
+		banner.Destroy ();
+	}
+
 	//Ads
 	public void RequestBanner(){
 		string adUnitId = "YOUR_BANNER_AD_UNIT_ID";

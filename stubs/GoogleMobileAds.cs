@@ -36,6 +36,13 @@ namespace GoogleMobileAds.Api {
 		public void LoadAd(AdRequest request) {
 			Debug.Log("Banner " + adUnitId + " shown at " + position);
 		}
+
+		/// <summary>
+		/// Takes the banner off the screen.
+		/// </summary>
+		public void Destroy() {
+			Debug.Log("Banner " + adUnitId + " destroyed");
+		}
 	}
 
 	/// <summary>

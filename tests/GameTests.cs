@@ -59,6 +59,10 @@ public class GameTests {
 		Program.Start();
 		Assert.Equal("BEST: 7", TextOf("BEST"));
 		Assert.Contains("Banner YOUR_BANNER_AD_UNIT_ID shown at Bottom", output.ToString());
+		//Leaving the title takes its banner away, so that a return shows one banner, not two.
+		int destroyed = Count("Banner YOUR_BANNER_AD_UNIT_ID destroyed");
+		Run("tap Play", "back", "tap Home");
+		Assert.Equal(destroyed + 1, Count("Banner YOUR_BANNER_AD_UNIT_ID destroyed"));
 		Run("back");
 		Assert.True(Engine.quit);
 	}
