@@ -33,8 +33,8 @@ public class BackButton : Button {
 		//Activate the player
 		player.SetActive(true);
 		//Run the animations of circles
-		GameObject[] obstacleSize1Arr = GameObject.FindGameObjectsWithTag ("Circle");
-		foreach (GameObject curObstacle in obstacleSize1Arr) {
+		GameObject[] obstacleArr = GameObject.FindGameObjectsWithTag ("Circle");
+		foreach (GameObject curObstacle in obstacleArr) {
 			curObstacle.GetComponent<Animator>().enabled = true;
 		}
 		//Let the game continues

@@ -390,8 +390,8 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	/// <param name="state">If set to <c>true</c> state.</param>
 	void SetActiveAllObstaclesAnimation(bool state){
-		GameObject[] obstacleSize1Arr = GameObject.FindGameObjectsWithTag ("Circle");
-		foreach (GameObject curObstacle in obstacleSize1Arr) {
+		GameObject[] obstacleArr = GameObject.FindGameObjectsWithTag ("Circle");
+		foreach (GameObject curObstacle in obstacleArr) {
 			curObstacle.GetComponent<Animator>().enabled = state;
 		}
 	}
